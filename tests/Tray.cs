@@ -1,0 +1,39 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+namespace SysTraySample.Tests
+{
+    // Reaches the program's own tray icon and menu, as a user's clicks would.
+    static class Tray
+    {
+        public static NotifyIcon Icon(Form form)
+        {
+            return (NotifyIcon)typeof(Form).GetField("_NotifyIcon", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+        }
+
+        public static MenuItem Item(Form form, string part)
+        {
+            return Icon(form).ContextMenu.MenuItems.Cast<MenuItem>().Single(item => item.Text.Contains(part));
+        }
+
+        // Runs the message loop as Main does; act runs inside it. Fails if the loop is still running after 10 s.
+        public static void RunLoop(Action act)
+        {
+            bool timedOut = false;
+            var start = new Timer { Interval = 100 };
+            var guard = new Timer { Interval = 10000 };
+            start.Tick += (s, e) => { start.Stop(); act(); };
+            guard.Tick += (s, e) => { guard.Stop(); timedOut = true; Application.ExitThread(); };
+            start.Start();
+            guard.Start();
+            Application.Run();
+            start.Dispose();
+            guard.Dispose();
+            Xunit.Assert.False(timedOut, "the message loop did not end");
+        }
+    }
+}
