@@ -20,6 +20,27 @@ namespace SysTraySample.Tests
             return Icon(form).ContextMenu.MenuItems.Cast<MenuItem>().Single(item => item.Text.Contains(part));
         }
 
+        // Clicks the item; a timer hands the first modal dialog that comes up to answer, which must close it. Fails if none comes up.
+        public static void ClickAndAnswer(MenuItem item, Action<System.Windows.Forms.Form> answer)
+        {
+            System.Windows.Forms.Form dialog = null;
+            using (var timer = new Timer { Interval = 100 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    dialog = Application.OpenForms.Cast<System.Windows.Forms.Form>().LastOrDefault(form => form.Modal);
+                    if (dialog != null)
+                    {
+                        timer.Stop();
+                        answer(dialog);
+                    }
+                };
+                timer.Start();
+                item.PerformClick();
+            }
+            Xunit.Assert.NotNull(dialog);
+        }
+
         // Runs the message loop as Main does; act runs inside it. Fails if the loop is still running after 10 s.
         public static void RunLoop(Action act)
         {
