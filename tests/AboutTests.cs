@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -50,8 +49,7 @@ namespace SysTraySample.Tests
 
         static void RightButtonDown(Form form)
         {
-            typeof(NotifyIcon).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(Tray.Icon(form), new object[] { new MouseEventArgs(MouseButtons.Right, 1, 0, 0, 0) });
+            Tray.Raise(form, "OnMouseDown", new MouseEventArgs(MouseButtons.Right, 1, 0, 0, 0));
         }
     }
 }

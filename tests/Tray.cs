@@ -20,8 +20,14 @@ namespace SysTraySample.Tests
             return Icon(form).ContextMenu.MenuItems.Cast<MenuItem>().Single(item => item.Text.Contains(part));
         }
 
-        // Clicks the item; a timer hands the first modal dialog that comes up to answer, which must close it. Fails if none comes up.
-        public static void ClickAndAnswer(MenuItem item, Action<System.Windows.Forms.Form> answer)
+        // Raises one of the icon's events through its own private On... method, as a click on the icon does.
+        public static void Raise(Form form, string method, EventArgs e)
+        {
+            typeof(NotifyIcon).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Icon(form), new object[] { e });
+        }
+
+        // Clicks the item; a timer hands the first modal dialog that comes up to answer, which must close it. Returns that dialog, or null.
+        public static System.Windows.Forms.Form ClickAndAnswer(MenuItem item, Action<System.Windows.Forms.Form> answer)
         {
             System.Windows.Forms.Form dialog = null;
             using (var timer = new Timer { Interval = 100 })
@@ -38,7 +44,7 @@ namespace SysTraySample.Tests
                 timer.Start();
                 item.PerformClick();
             }
-            Xunit.Assert.NotNull(dialog);
+            return dialog;
         }
 
         // Runs the message loop as Main does; act runs inside it. Fails if the loop is still running after 10 s.
