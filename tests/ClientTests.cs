@@ -86,9 +86,9 @@ namespace SysTraySample.Tests
             }
         }
 
-        static void Click(System.Windows.Forms.Form dialog, string button)
+        static void Click(System.Windows.Forms.Form dialog, string text)
         {
-            dialog.Controls.OfType<Button>().Single(b => b.Text == button).PerformClick();
+            dialog.Controls.OfType<Button>().Single(button => button.Text == text).PerformClick();
         }
 
         // The lines the stubs logged, once there are any (the client's commands run without being waited for).
