@@ -111,6 +111,7 @@ namespace SysTraySample
             Services = Registry.LocalMachine.OpenSubKey(@"Software\Softricity\SoftGrid Client\CurrentVersion\DC Servers");
 
             SubKeyNames = Services == null ? new string[0] : Services.GetSubKeyNames();
+            if (Services != null) Services.Close();
             SubKeyNameCount = SubKeyNames.GetUpperBound(0);
 
             if (SubKeyNameCount == -1)
@@ -126,6 +127,7 @@ namespace SysTraySample
                     ValueName = "ID";
                     DCSettings = Registry.LocalMachine.OpenSubKey(@"Software\Softricity\SoftGrid Client\CurrentVersion\DC Servers\" + SubKeyName);
                     local_GetValue = StringType.FromObject(DCSettings.GetValue(ValueName));
+                    DCSettings.Close();
                     if (StringType.StrCmp(local_GetValue, "1", false) == 0)
                     {
                         this.sftservername = SubKeyName;
@@ -170,6 +172,7 @@ namespace SysTraySample
 
             // show form modal, wait for answer
             System.Windows.Forms.DialogResult s = this.mOptions.ShowDialog();
+            this.mOptions.Dispose();
         }
 
         private void AppRefresh(object sender, EventArgs e)

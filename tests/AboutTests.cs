@@ -7,14 +7,14 @@ namespace SysTraySample.Tests
     public class AboutTests
     {
         [Fact]
-        public void AboutOpensTheDialogWithItsTabsIconAndPicture()
+        public void AboutOpensTheDialogWithItsTabsIconAndPictureAndDisposesItOnClose()
         {
             var form = new Form();
             string[] tabs = null;
             System.Drawing.Icon icon = null;
             System.Drawing.Image picture = null;
 
-            Tray.ClickAndAnswer(Tray.Item(form, "About"), dialog =>
+            var shown = Tray.ClickAndAnswer(Tray.Item(form, "About"), dialog =>
             {
                 var pages = dialog.Controls.OfType<TabControl>().Single().TabPages.Cast<TabPage>();
                 tabs = pages.Select(page => page.Text).ToArray();
@@ -26,6 +26,7 @@ namespace SysTraySample.Tests
             Assert.Equal(new[] { "About", "Release Notes", "How To", "Sys. Req." }, tabs);
             Assert.NotNull(icon);
             Assert.NotNull(picture);
+            Assert.True(shown.IsDisposed);
         }
 
         [Fact]
