@@ -100,12 +100,11 @@ namespace SysTraySample
         #region get softgrid client settings
         private void Getsftservername()
         {
-            string SubKeyName;
             RegistryKey Services;
             RegistryKey DCSettings;
             string ValueName = null;
             string[] SubKeyNames;
-            string local_GetValue = null;
+            string ServerID = null;
             int SubKeyNameCount;
 
             Services = Registry.LocalMachine.OpenSubKey(@"Software\Softricity\SoftGrid Client\CurrentVersion\DC Servers");
@@ -121,14 +120,13 @@ namespace SysTraySample
             }
             else
             {
-                foreach (string SubKeyName_loopVariable in SubKeyNames)
+                foreach (string SubKeyName in SubKeyNames)
                 {
-                    SubKeyName = SubKeyName_loopVariable;
                     ValueName = "ID";
                     DCSettings = Registry.LocalMachine.OpenSubKey(@"Software\Softricity\SoftGrid Client\CurrentVersion\DC Servers\" + SubKeyName);
-                    local_GetValue = StringType.FromObject(DCSettings.GetValue(ValueName));
+                    ServerID = Conversions.ToString(DCSettings.GetValue(ValueName));
                     DCSettings.Close();
-                    if (StringType.StrCmp(local_GetValue, "1", false) == 0)
+                    if (ServerID == "1")
                     {
                         this.sftservername = SubKeyName;
                         break;
@@ -210,7 +208,7 @@ namespace SysTraySample
         {
             // default action Refresh SoftGrid Application List
 
-            AppRefresh(RuntimeHelpers.GetObjectValue(sender), e);
+            AppRefresh(sender, e);
         }
 
         private void NotifyIcon_MouseDown(object sender, MouseEventArgs e)
