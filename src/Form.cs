@@ -169,7 +169,7 @@ namespace SysTraySample
             this.mOptions = new Options();
 
             // show form modal, wait for answer
-            System.Windows.Forms.DialogResult s = this.mOptions.ShowDialog();
+            this.mOptions.ShowDialog();
             this.mOptions.Dispose();
         }
 
@@ -179,7 +179,7 @@ namespace SysTraySample
             if (Strings.Len(this.sftservername) > 0)
             {
                 Interaction.Shell("sftmime /refresh server:\"" + this.sftservername.Replace("\"", "") + "\"", AppWinStyle.NormalFocus, false, -1);
-            };
+            }
         }
 
         private void SftClearCache(object sender, EventArgs e)
@@ -216,7 +216,7 @@ namespace SysTraySample
             // open the context menu
             if ((MouseButtons.Right == e.Button) & (this.mOptions != null))
             {
-                this.mMenuItems[4].Enabled = this.mOptions.Visible ? false : true;
+                this.mMenuItems[4].Enabled = !this.mOptions.Visible;
                 this.mOptions.Activate();
             }
         }
